@@ -106,8 +106,8 @@ namespace PastelItemListing
                 // both queries.
                 if (objReaderCount.HasRows)
                 {
-                    bRecs = true;
                     progressBar1.Maximum = Convert.ToInt32(objReaderCount["Count"].ToString());
+                    bRecs = progressBar1.Maximum > 0;
                 }
                 objReaderCount.Close();
                 // The page-break counter starts at zero for the first category. It is also reset
@@ -211,7 +211,7 @@ namespace PastelItemListing
                                 Process p = new Process();
                                 p.StartInfo.FileName = strFileName;
                                 p.EnableRaisingEvents = false;
-                                p.Start();
+                                OpenReport(p);
                                 // Holds the UI thread for five seconds after opening each
                                 // category's report, before the next category is processed.
                                 Thread.Sleep(5000);
@@ -305,7 +305,7 @@ namespace PastelItemListing
                     Process p1 = new Process();
                     p1.StartInfo.FileName = strFileName;
                     p1.EnableRaisingEvents = false;
-                    p1.Start();
+                    OpenReport(p1);
 
                 }
                 else
@@ -327,6 +327,20 @@ namespace PastelItemListing
                 btnGo.Enabled = true;
                 label1.Text = "Processing Complete!";
             }
+        }
+
+        /// <summary>
+        /// Opens a written report with the application associated with its file type. Mono's shell
+        /// open does not reach the desktop, so on Unix the file is handed to xdg-open.
+        /// </summary>
+        private void OpenReport(Process p)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                p.StartInfo.Arguments = "\"" + p.StartInfo.FileName + "\"";
+                p.StartInfo.FileName = "xdg-open";
+            }
+            p.Start();
         }
 
         /// <summary>
@@ -693,7 +707,6 @@ namespace PastelItemListing
 
             OdbcConnection objConnection = new OdbcConnection("DSN=" + ConfigurationSettings.AppSettings["DSN"].ToString());
 
-            btnWebsiteUpdate.Enabled = false;
             bool uploadStatus = false;
 
             // This overwrites the shared buffer, discarding any leftover listing. The exception
@@ -727,8 +740,8 @@ namespace PastelItemListing
 
                 if (objReaderCount.HasRows)
                 {
-                    bRecs = true;
                     progressBar1.Maximum = Convert.ToInt32(objReaderCount["Count"].ToString());
+                    bRecs = progressBar1.Maximum > 0;
                 }
                 objReaderCount.Close();
                 Itemcounter = 0;
@@ -825,7 +838,7 @@ namespace PastelItemListing
                 Process p1 = new Process();
                 p1.StartInfo.FileName = strFileName;
                 p1.EnableRaisingEvents = false;
-                p1.Start();
+                OpenReport(p1);
                 // Only the button for the mode that ran is re-enabled here.
                 if (updateSite)
                 {
