@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ServiceModel;
+using System.Threading;
 
 namespace PastelItemListing.WebsiteUpload
 {
@@ -45,49 +46,72 @@ namespace PastelItemListing.WebsiteUpload
         {
         }
 
+        /// <summary>
+        /// Makes a call without the caller's synchronization context. Under Mono a call made on the
+        /// UI thread can otherwise wait forever for a completion posted back to that thread.
+        /// </summary>
+        T Call<T>(Func<UploadServiceSoap, T> operation)
+        {
+            SynchronizationContext context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                return operation(Channel);
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
+            }
+        }
+
+        void Call(Action<UploadServiceSoap> operation)
+        {
+            Call<bool>(channel => { operation(channel); return true; });
+        }
+
         public bool GetWebsiteStatus(int customerID)
         {
-            return Channel.GetWebsiteStatus(customerID);
+            return Call(channel => channel.GetWebsiteStatus(customerID));
         }
 
         public void SetWebsiteStatus(bool status, int customerID)
         {
-            Channel.SetWebsiteStatus(status, customerID);
+            Call(channel => channel.SetWebsiteStatus(status, customerID));
         }
 
         public bool GetUploadStatus(int customerID)
         {
-            return Channel.GetUploadStatus(customerID);
+            return Call(channel => channel.GetUploadStatus(customerID));
         }
 
         public void SetUploadStatus(int customerID)
         {
-            Channel.SetUploadStatus(customerID);
+            Call(channel => channel.SetUploadStatus(customerID));
         }
 
         public void UploadComplete(int customerID)
         {
-            Channel.UploadComplete(customerID);
+            Call(channel => channel.UploadComplete(customerID));
         }
 
         public bool ClearItems(int customerID)
         {
-            return Channel.ClearItems(customerID);
+            return Call(channel => channel.ClearItems(customerID));
         }
 
         public bool UploadItem(int customerID, String category, String itemCode, String description, String picture, bool bom, int qty1, int qty2, int qty3, int qty4, int qty1Booked, int qty2Booked, int qty3Booked, int qty4Booked)
         {
-            return Channel.UploadItem(customerID, category, itemCode, description, picture, bom, qty1, qty2, qty3, qty4, qty1Booked, qty2Booked, qty3Booked, qty4Booked);
+            return Call(channel => channel.UploadItem(customerID, category, itemCode, description, picture, bom, qty1, qty2, qty3, qty4, qty1Booked, qty2Booked, qty3Booked, qty4Booked));
         }
 
         public List<String> ListOutstandingOrders(int customerID)
         {
-            return Channel.ListOutstandingOrders(customerID);
+            return Call(channel => channel.ListOutstandingOrders(customerID));
         }
 
         public void CompleteOutstandingOrder(String orderNumber)
         {
-            Channel.CompleteOutstandingOrder(orderNumber);
+            Call(channel => channel.CompleteOutstandingOrder(orderNumber));
         }
     }
 }

@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
+using PastelItemListing.WebsiteUpload;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -15,6 +18,7 @@ namespace PastelItemListing.Tests
     public class Form1Tests
     {
         List<String> messages = new List<String>();
+        String dir;
 
         /// <summary>
         /// Opens Form1 on an STA thread in a new working directory and runs the steps on it, as a
@@ -22,7 +26,7 @@ namespace PastelItemListing.Tests
         /// </summary>
         String Run(Action<Func<String, Control>> steps)
         {
-            String dir = Path.Combine(Path.GetTempPath(), "lister-" + Guid.NewGuid().ToString("N"));
+            dir = Path.Combine(Path.GetTempPath(), "lister-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             Environment.CurrentDirectory = dir;
             Exception error = null;
@@ -58,6 +62,21 @@ namespace PastelItemListing.Tests
             if (error != null)
                 throw new Exception("Form1 failed", error);
             return dir;
+        }
+
+        /// <summary>The lines the upload service stand-in printed while the steps ran.</summary>
+        String[] Printed(Action<Func<String, Control>> steps)
+        {
+            String log = Environment.GetEnvironmentVariable("UPLOAD_LOG");
+            int start = File.ReadAllText(log).Length;
+            Run(steps);
+            Thread.Sleep(500);
+            return File.ReadAllText(log).Substring(start).Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+        }
+
+        static UploadServiceSoapClient Service()
+        {
+            return new UploadServiceSoapClient();
         }
 
         static void Choose(Func<String, Control> find, String customer)
@@ -145,15 +164,145 @@ namespace PastelItemListing.Tests
         }
 
         [Fact]
-        public void StockManualForACustomerWithoutItemsSaysSo()
+        public void StockManualWithPdfWritesOnePagedPdfPerCategory()
         {
             String dir = Run(find =>
             {
-                Choose(find, "Tordavan");
+                Choose(find, "Norneno");
+                ((CheckBox)find("cbPDF")).Checked = true;
                 Click(find, "btnGo");
             });
-            Assert.Equal(new[] { "No Inventory Items in Pastel Database to output to report" }, messages);
-            Assert.Empty(Directory.GetFiles(dir));
+            Assert.Empty(messages);
+            Assert.Equal(new[] { "Report-Packs.pdf", "Report-Shirts.pdf" }, Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(f => f));
+            String[] packs = PdfPages(Path.Combine(dir, "Report-Packs.pdf"));
+            String[] shirts = PdfPages(Path.Combine(dir, "Report-Shirts.pdf"));
+            Assert.Single(packs);
+            Assert.Matches(@"Starter Pack\s+5\s+0\s+0", packs[0]);
+            Assert.Contains("Page 1 of 1", packs[0]);
+            // Seven shirts: the 7th row starts the second page.
+            Assert.Equal(2, shirts.Length);
+            Assert.Matches(@"Golf Shirt\s+25\s+0\s+6", shirts[0]);
+            Assert.Contains("Page 1 of 2", shirts[0]);
+            Assert.Contains("Tennis Shirt", shirts[1]);
+            Assert.DoesNotContain("Golf Shirt", shirts[1]);
+            Assert.Contains("Page 2 of 2", shirts[1]);
+        }
+
+        static String[] PdfPages(String file)
+        {
+            Process p = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + file + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+            String text = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            Assert.Equal(0, p.ExitCode);
+            return text.Split('\f').Where(page => page.Trim() != "").ToArray();
+        }
+
+        [Fact]
+        public void ACustomerWithoutItemsIsToldSo()
+        {
+            String[] printed = Printed(find =>
+            {
+                Choose(find, "Tordavan");
+                Click(find, "btnGo");
+                Click(find, "btnWebsiteUpdate");
+            });
+            Assert.Equal(new[] { "No Inventory Items in Pastel Database to output to report", "No Items in Pastel Database to upload to website" }, messages);
+            Assert.Empty(Directory.GetFiles(dir, "Report-*"));
+            Assert.DoesNotContain(printed, line => line.Contains("cleared") || line.Contains("upload started"));
+        }
+
+        [Fact]
+        public void ChoosingACustomerShowsItsSiteStatusAndChangeStatusFlipsIt()
+        {
+            bool before = Service().GetWebsiteStatus(1);
+            String shown = null, changed = null;
+            Color changedColor = Color.Empty;
+            Run(find =>
+            {
+                Choose(find, "Norneno");
+                shown = find("lblWebSiteStatusMsg").Text;
+                Click(find, "button1");
+                changed = find("lblWebSiteStatusMsg").Text;
+                changedColor = find("lblWebSiteStatusMsg").ForeColor;
+            });
+            Assert.Equal(before ? "ACTIVE" : "INACTIVE", shown);
+            Assert.Equal(!before, Service().GetWebsiteStatus(1));
+            Assert.Equal(before ? "INACTIVE" : "ACTIVE", changed);
+            Assert.Equal(before ? Color.Red : Color.Green, changedColor);
+        }
+
+        [Fact]
+        public void UpdateWebsiteUploadsTheCustomersItemsAndCompletesInvoicedOrders()
+        {
+            bool enabled = false;
+            String[] printed = Printed(find =>
+            {
+                Choose(find, "Velora");
+                Click(find, "btnWebsiteUpdate");
+                enabled = find("btnWebsiteUpdate").Enabled;
+            });
+            Assert.Empty(messages);
+            // CPT 15, JHB 6 + 1 from the invoiced order's line, EC 3; booked CPT 2 and JHB 1. The
+            // sample banner of the ZZ_ category is not uploaded.
+            Assert.Equal(new[] { "site 2: upload started", "site 2: items cleared",
+                "site 2: item SHT03 | Shirts | Golf Shirt | sht03.jpg | bom False | qty 15 7 0 3 | booked 2 1 0 0",
+                "site 2: upload complete, 1 items", "site 2: order SO2001 completed" }, printed);
+            Assert.False(Service().GetUploadStatus(2));
+            Assert.Equal(new[] { "SO2002" }, Service().ListOutstandingOrders(2));
+            Assert.True(enabled);
+            Assert.True(File.Exists(Path.Combine(dir, "ExceptionReport-VeloraUpload.htm")));
+        }
+
+        [Fact]
+        public void VoltaroAndMelretraBothEndUpOnSiteThree()
+        {
+            String[] printed = Printed(find =>
+            {
+                Choose(find, "Voltaro");
+                Click(find, "btnWebsiteUpdate");
+            });
+            Assert.Empty(messages);
+            Assert.Equal(new[] { "site 3: upload started", "site 3: items cleared",
+                "site 3: item SHT05 | Shirts | Rugby Shirt | sht05.jpg | bom False | qty 7 0 0 0 | booked 2 0 0 0",
+                "site 3: upload complete, 1 items", "site 3: upload started",
+                "site 3: item SHT06 | Shirts | Denim Shirt | sht06.jpg | bom False | qty 9 0 0 0 | booked 0 0 0 0",
+                "site 3: upload complete, 2 items" }, printed);
+        }
+
+        [Fact]
+        public void ASiteBeingUploadedFromAnotherMachineIsLeftAlone()
+        {
+            Service().SetUploadStatus(1);
+            Thread.Sleep(500);
+            String[] printed = Printed(find =>
+            {
+                Choose(find, "Norneno");
+                Click(find, "btnWebsiteUpdate");
+            });
+            bool stillSet = Service().GetUploadStatus(1);
+            Service().UploadComplete(1);
+            Assert.Equal("This client is currently being uploaded by another version of this program from another machine.  Please try again later.", messages.Single());
+            Assert.True(stillSet);
+            Assert.DoesNotContain(printed, line => line.Contains("cleared") || line.Contains(": item ") || line.Contains("upload"));
+        }
+
+        [Fact]
+        public void ExceptionReportListsEachDepotWhoseMasterQuantityDiffers()
+        {
+            bool updateEnabled = false, reportEnabled = false;
+            String[] printed = Printed(find =>
+            {
+                Choose(find, "Norneno");
+                Click(find, "btnExceptionReport");
+                updateEnabled = find("btnWebsiteUpdate").Enabled;
+                reportEnabled = find("btnExceptionReport").Enabled;
+            });
+            Assert.Empty(messages);
+            Assert.Empty(printed);
+            List<String[]> rows = Rows(Path.Combine(dir, "ExceptionReport-NornenoUpload.htm")).Skip(2).ToList();
+            Assert.Equal(new[] { "SHT05", "Rugby Shirt", "DBN (A17)", "7", "9" }, rows.Single().Skip(1));
+            Assert.True(updateEnabled);
+            Assert.True(reportEnabled);
         }
     }
 }
