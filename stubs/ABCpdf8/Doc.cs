@@ -40,7 +40,7 @@ namespace WebSupergoo.ABCpdf8
     /// <summary>A rectangle as "left bottom right top" in points.</summary>
     public class XRect
     {
-        public double Left = 0, Bottom = 0, Right = 612, Top = 792;
+        internal double Left = 0, Bottom = 0, Right = 612, Top = 792;
 
         public void Inset(double x, double y)
         {
