@@ -22,9 +22,9 @@ namespace PastelItemListing.Tests
 
         /// <summary>
         /// Opens Form1 on an STA thread in a new working directory and runs the steps on it, as a
-        /// user would. Each message box is read and closed. Returns the working directory.
+        /// user would. Each message box is read and closed.
         /// </summary>
-        String Run(Action<Func<String, Control>> steps)
+        void Run(Action<Func<String, Control>> steps)
         {
             dir = Path.Combine(Path.GetTempPath(), "lister-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
@@ -61,7 +61,6 @@ namespace PastelItemListing.Tests
             thread.Join();
             if (error != null)
                 throw new Exception("Form1 failed", error);
-            return dir;
         }
 
         /// <summary>The lines the upload service stand-in printed while the steps ran.</summary>
@@ -125,7 +124,7 @@ namespace PastelItemListing.Tests
             [Fact]
         public void StockManualWritesOneHtmlListingPerCategory()
         {
-            String dir = Run(find =>
+            Run(find =>
             {
                 Choose(find, "Norneno");
                 Click(find, "btnGo");
@@ -152,7 +151,7 @@ namespace PastelItemListing.Tests
         [Fact]
         public void StockManualWithoutZeroQuantitiesDropsAllZeroRows()
         {
-            String dir = Run(find =>
+            Run(find =>
             {
                 Choose(find, "Norneno");
                 ((CheckBox)find("cbDisplayZero")).Checked = false;
@@ -166,7 +165,7 @@ namespace PastelItemListing.Tests
         [Fact]
         public void StockManualWithPdfWritesOnePagedPdfPerCategory()
         {
-            String dir = Run(find =>
+            Run(find =>
             {
                 Choose(find, "Norneno");
                 ((CheckBox)find("cbPDF")).Checked = true;

@@ -162,7 +162,9 @@ namespace WebSupergoo.ABCpdf8
 
         public void Save(String path)
         {
-            // Objects: 1 catalog, 2 page tree, 3 font, then a page and its contents per page.
+            // Objects: 1 catalog, 2 page tree, 3 font, then a page and its contents per page. The
+            // file is written in code page 1252, one byte a character, so lengths and offsets are
+            // counted in characters.
             List<String> objects = new List<String>();
             StringBuilder kids = new StringBuilder();
             for (int i = 0; i < pages.Count; i++)
@@ -177,17 +179,17 @@ namespace WebSupergoo.ABCpdf8
                     content.Append(String.Format(CultureInfo.InvariantCulture, "BT /F1 {2} Tf {0:0.##} {1:0.##} Td ({3}) Tj ET\n",
                         t.Item1, t.Item2, t.Item3, t.Item4.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)")));
                 objects.Add("<< /Type /Page /Parent 2 0 R /MediaBox [0 0 612 792] /Resources << /Font << /F1 3 0 R >> >> /Contents " + (objects.Count + 2) + " 0 R >>");
-                objects.Add("<< /Length " + Encoding.GetEncoding(1252).GetByteCount(content.ToString()) + " >>\nstream\n" + content + "endstream");
+                objects.Add("<< /Length " + content.Length + " >>\nstream\n" + content + "endstream");
             }
 
             StringBuilder pdf = new StringBuilder("%PDF-1.4\n");
             List<int> offsets = new List<int>();
             for (int i = 0; i < objects.Count; i++)
             {
-                offsets.Add(Encoding.GetEncoding(1252).GetByteCount(pdf.ToString()));
+                offsets.Add(pdf.Length);
                 pdf.Append((i + 1) + " 0 obj\n" + objects[i] + "\nendobj\n");
             }
-            int xref = Encoding.GetEncoding(1252).GetByteCount(pdf.ToString());
+            int xref = pdf.Length;
             pdf.Append("xref\n0 " + (objects.Count + 1) + "\n0000000000 65535 f \n");
             foreach (int offset in offsets)
                 pdf.Append(offset.ToString("D10") + " 00000 n \n");
