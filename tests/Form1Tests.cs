@@ -112,6 +112,23 @@ namespace PastelItemListing.Tests
         }
 
         [Fact]
+        public void ExitClosesTheWindow()
+        {
+            bool closed = false;
+            int open = -1;
+            Run(find =>
+            {
+                Form form = find("btnExit").FindForm();
+                Click(find, "btnExit");
+                Application.DoEvents();
+                closed = form.IsDisposed;
+                open = Application.OpenForms.Count;
+            });
+            Assert.True(closed);
+            Assert.Equal(0, open);
+        }
+
+        [Fact]
         public void EveryGoWithoutACustomerAsksForOne()
         {
             Run(find =>
@@ -121,7 +138,8 @@ namespace PastelItemListing.Tests
             });
             Assert.Equal(Enumerable.Repeat("Please select a customer from the dropdown!", 4), messages);
         }
-            [Fact]
+
+        [Fact]
         public void StockManualWritesOneHtmlListingPerCategory()
         {
             Run(find =>
