@@ -431,24 +431,30 @@ namespace PastelItemListing
                                               "order by IC.ICDesc, I.Description", objConnection);
                 objCommand.Parameters.AddWithValue("@bomcode", BOMCode);
                 objCommand.CommandTimeout = 240;
-                objConnection.Open();
-                OdbcDataReader objReader = objCommand.ExecuteReader();
-                while (objReader.Read())
+                try
                 {
-                    // A component already listed under an earlier BOM in this run is skipped.
-                    if (!BOMLines.Contains(objReader["ItemCode"].ToString()))
+                    objConnection.Open();
+                    OdbcDataReader objReader = objCommand.ExecuteReader();
+                    while (objReader.Read())
                     {
-                        BOMLines.Add(objReader["ItemCode"].ToString());
-                        // The sentinel BOM code stops recursion at one level, because the check
-                        // above excludes it. It also forces the component row to be written
-                        // regardless of zero quantities.
-                        ProcessItem(objReader["ICDesc"].ToString(), objReader["ItemCode"].ToString(), objReader["Description"].ToString(),
-                                                                    "ZZZZZZZZZZ", objReader["Picture"].ToString(), customer);
+                        // A component already listed under an earlier BOM in this run is skipped.
+                        if (!BOMLines.Contains(objReader["ItemCode"].ToString()))
+                        {
+                            BOMLines.Add(objReader["ItemCode"].ToString());
+                            // The sentinel BOM code stops recursion at one level, because the check
+                            // above excludes it. It also forces the component row to be written
+                            // regardless of zero quantities.
+                            ProcessItem(objReader["ICDesc"].ToString(), objReader["ItemCode"].ToString(), objReader["Description"].ToString(),
+                                                                        "ZZZZZZZZZZ", objReader["Picture"].ToString(), customer);
+                        }
                     }
+                    objReader.Close();
                 }
-                objReader.Close();
-                objConnection.Close();
-                objConnection.Dispose();
+                finally
+                {
+                    objConnection.Close();
+                    objConnection.Dispose();
+                }
             }
         }
 
@@ -666,29 +672,38 @@ namespace PastelItemListing
         {
             label1.Text = "Processing Completed Orders, Please Wait...";
             System.Windows.Forms.Application.DoEvents();
+            if (wsu != null)
+                wsu.Close();
             wsu = new UploadServiceSoapClient();
-            // A new client is created here, and is left open for later calls to reuse.
+            // The previous client is closed and a new one created here, and is left open for
+            // later calls to reuse.
             List<String> outstandingOrders = wsu.ListOutstandingOrders(GetWebCustomerID(customer));
             if (outstandingOrders.Count > 0)
             {
                 OdbcConnection objConnection;
                 objConnection = new OdbcConnection("DSN=" + ConfigurationSettings.AppSettings["DSN"].ToString());
-                objConnection.Open();
-                foreach (String order in outstandingOrders)
+                try
                 {
-                    // One connection serves every order lookup. Only the existence of a row
-                    // matters, not its contents.
-                    OdbcCommand objCommand = new OdbcCommand("select * from historylines where documenttype = 11 and documentnumber = ?", objConnection) { CommandTimeout = 240 };
-                    objCommand.Parameters.AddWithValue("@documentnumber", order);
-                    OdbcDataReader objReader = objCommand.ExecuteReader();
-                    if (objReader.HasRows)
+                    objConnection.Open();
+                    foreach (String order in outstandingOrders)
                     {
-                        wsu.CompleteOutstandingOrder(order);
+                        // One connection serves every order lookup. Only the existence of a row
+                        // matters, not its contents.
+                        OdbcCommand objCommand = new OdbcCommand("select * from historylines where documenttype = 11 and documentnumber = ?", objConnection) { CommandTimeout = 240 };
+                        objCommand.Parameters.AddWithValue("@documentnumber", order);
+                        OdbcDataReader objReader = objCommand.ExecuteReader();
+                        if (objReader.HasRows)
+                        {
+                            wsu.CompleteOutstandingOrder(order);
+                        }
+                        objReader.Close();
                     }
-                    objReader.Close();
                 }
-                objConnection.Close();
-                objConnection.Dispose();
+                finally
+                {
+                    objConnection.Close();
+                    objConnection.Dispose();
+                }
             }
         }
 
@@ -752,6 +767,8 @@ namespace PastelItemListing
                     // that case this run does no processing and shows the busy message in finally.
                     if (updateSite)
                     {
+                        if (wsu != null)
+                            wsu.Close();
                         wsu = new UploadServiceSoapClient();
                         uploadStatus = wsu.GetUploadStatus(GetWebCustomerID(customer));
                     }
