@@ -223,8 +223,8 @@ namespace PastelItemListing
                             // Start a new buffer for this category. The header column count has to
                             // equal the cell count ProcessItem writes per row, which
                             // GetCustomerNumDepots controls.
-                            string strTitle = "Kestrel Logistics Item Listing - Category: " + sCategory; ;
-                            sb.Append("<html><head><title>" + strTitle.ToString() + "</title><style type='text/css'>" +
+                            string strTitle = "Kestrel Logistics Item Listing - Category: " + sCategory;
+                            sb.Append("<html><head><title>" + strTitle + "</title><style type='text/css'>" +
                                       "body { font-family: Arial }  td { border-style: solid; border-width: 1px; border-color: #C0C0C0 } " +
                                       ".pagebreak { page-break-before:always }" +
                                       "</style></head><body>" + 
@@ -350,7 +350,7 @@ namespace PastelItemListing
         /// </summary>
         private void ProcessItem(String category, String itemCode, String itemDescription, String BOMCode, String pictureFile, String customer)
         {
-            label1.Text = "Processing Item " + itemCode.ToString();
+            label1.Text = "Processing Item " + itemCode;
 
             // Slots 1 to 4 follow the same depot order as GetHeaderDepots, so each quantity lands
             // under the right column heading.
@@ -731,7 +731,7 @@ namespace PastelItemListing
                                       "body { font-family: Arial }  td { border-style: solid; border-width: 1px; border-color: #C0C0C0 } " +
                                       ".pagebreak { page-break-before:always }" +
                                       "</style></head><body>" +
-                                      "<table width='100%' border='0' cellpadding='0' cellspacing='0'><thead><tr><td colspan='12' align='center'><h3>Kestrel " + customer.ToString() + " Item Quantity Exception Report</h3></td></tr>");
+                                      "<table width='100%' border='0' cellpadding='0' cellspacing='0'><thead><tr><td colspan='12' align='center'><h3>Kestrel " + customer + " Item Quantity Exception Report</h3></td></tr>");
             sb.Append("<tr><td>Item Code</td><td>Item Description</td><td>Store</td><td align=\"center\">Pastel Master Qty</td><td align=\"center\">Calculated Qty (Website)</td></tr></thead>");
 
             if (updateSite)
@@ -820,7 +820,7 @@ namespace PastelItemListing
             catch (Exception ex)
             {
                 MessageBox.Show("Could not connect to the Pastel DSN or a fatal error occurred while processing data.  Please contact your Administrator for support", "Database Connection Error");
-                MessageBox.Show("Internal Error: " + ex.Message.ToString());
+                MessageBox.Show("Internal Error: " + ex.Message);
             }
             finally
             {
@@ -876,7 +876,7 @@ namespace PastelItemListing
         /// </summary>
         private void ProcessWebItem(String category, String itemCode, String itemDescription, String BOMCode, String pictureFile, String customer, bool updateSite)
         {
-            label1.Text = "Processing Web Item " + itemCode.ToString();
+            label1.Text = "Processing Web Item " + itemCode;
 
             // Categories starting with "ZZ_" are skipped entirely. They are not uploaded, not
             // compared and not counted.
@@ -935,7 +935,7 @@ namespace PastelItemListing
                 {
                     // An error on one item shows a message box and moves on to the next item. Each
                     // failing item needs its own click.
-                    MessageBox.Show("Error encountered with Item: " + itemCode.ToString() + " skipping and continuing...");
+                    MessageBox.Show("Error encountered with Item: " + itemCode + " skipping and continuing...");
                 }
             }
         }
